@@ -1,0 +1,53 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Explosion effect that lives about one second: the animation flag is on for the first 0.5 s, off
+/// for the next 0.5 s, then the object is destroyed.
+/// </summary>
+[Serializable]
+public class EffectDestroyController : MonoBehaviour
+{
+	
+	private float time_g = 0.5f;
+	
+	private Animator animator = null;
+	
+	private AudioSource audioPlayer = null;
+	
+	public virtual void Start()
+	{
+		this.animator = (Animator)this.transform.GetComponent(typeof(Animator));
+		this.audioPlayer = (AudioSource)this.transform.GetComponent(typeof(AudioSource));
+		this.audioPlayer.Play(0uL);
+		this.animator.SetBool("exp_2", true);
+	}
+	
+	public virtual void Update()
+	{
+		time_g -= Time.deltaTime;
+		if (time_g >= -0.5f)
+		{
+			if (time_g >= 0)
+			{
+			}
+			else
+			{
+				this.animator.SetBool("exp_2", false);
+			}
+		}
+		else
+		{
+			UnityEngine.Object.Destroy(gameObject);
+		}
+	}
+	
+	public virtual void OnCollisionEnter2D(Collision2D collisor)
+	{
+		if (collisor.gameObject.tag == "Player")
+		{
+			Player scriptPlayer = (Player)GameObject.FindGameObjectWithTag("PlayerMaster").GetComponent(typeof(Player));
+			scriptPlayer.executeTouchAction();
+		}
+	}
+}

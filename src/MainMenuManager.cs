@@ -1,0 +1,131 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+[System.Serializable]
+public class MainMenuManager : MonoBehaviour
+{
+    TemplateManager templateManager;
+    PersistentSceneManager managerObject;
+    private MainManager mainManager;
+    private float fadeSpeed = 1.5f;
+
+
+    /// <summary>
+    /// Runs before Start so managerObject is set by the time Start asks it for the MainManager.
+    /// </summary>
+    public virtual void Awake()
+    {
+        templateManager = new TemplateManager();
+        managerObject = templateManager.GetMainObjectManager();
+    }
+
+    public virtual void Start()
+    {
+        MainMenuManager menuFunc = this;
+
+        mainManager = managerObject.getMainManager();
+        // The stored preference is read on every menu load and overrides whatever audioEnable
+        // held, so the persisted value always wins over the in-memory one.
+        bool soundConfig = menuFunc.getSoundConfig();
+        mainManager.audioEnable = soundConfig;
+        menuFunc.changeSoundConfigIcon(mainManager.audioEnable);
+        menuFunc.applySoundConfig(mainManager.audioEnable);
+    }
+
+
+    public virtual void Update() { }
+
+
+
+    public virtual void LoadGame()
+    {
+        managerObject.LoadWithFade("Level1");
+    }
+
+    public virtual void LoadMenu()
+    {
+        managerObject.LoadWithFade("MainMenu");
+    }
+
+    public virtual void LoadCredit()
+    {
+        managerObject.LoadWithFade("CreditScene");
+    }
+
+    public virtual void LoadRecord()
+    {
+        managerObject.LoadWithFade("RecordScene");
+    }
+
+    public virtual void LoadCustom()
+    {
+        managerObject.LoadWithFade("CustomScene");
+    }
+
+    public virtual void ExitGame()
+    {
+        Application.Quit();
+    }
+
+    public virtual void SoundConfig()
+    {
+        MainMenuManager menuFunc = this;
+
+        // Toggle order matters: flip the flag first, then icon, save and apply all read the new
+        // value.
+        mainManager.audioEnable = !mainManager.audioEnable;
+
+        menuFunc.changeSoundConfigIcon(mainManager.audioEnable);
+        menuFunc.saveSoundConfig(mainManager.audioEnable);
+        menuFunc.applySoundConfig(mainManager.audioEnable);
+    }
+
+    /// <summary>
+    /// Does nothing if the sprite fails to load, leaving the previous icon on screen; expects an
+    /// "AudioControl" object with an Image in the scene.
+    /// </summary>
+    void changeSoundConfigIcon(bool enabled)
+    {
+        Sprite iconeAudioOn = null;
+
+        if (enabled)
+        {
+            iconeAudioOn = Resources.Load<Sprite>("Icone/icone_audio_on");
+            if (iconeAudioOn)
+                GameObject.Find("AudioControl").GetComponent<Image>().overrideSprite = iconeAudioOn;
+        }
+        else
+        {
+            iconeAudioOn = Resources.Load<Sprite>("Icone/icone_audio_off");
+            if (iconeAudioOn)
+                GameObject.Find("AudioControl").GetComponent<Image>().overrideSprite = iconeAudioOn;
+        }
+    }
+
+    void saveSoundConfig(bool enabled)
+    {
+        if (enabled)
+            PlayerPrefs.SetInt("SOUND_ENABLED", 1);
+        else
+            PlayerPrefs.SetInt("SOUND_ENABLED", 0);
+    }
+
+    /// <summary>
+    /// Missing key defaults to 1, so sound starts enabled on first run; any nonzero stored value
+    /// counts as enabled.
+    /// </summary>
+    bool getSoundConfig()
+    {
+        int soundConfig = PlayerPrefs.GetInt("SOUND_ENABLED", 1);
+        Debug.Log(soundConfig);
+
+        int valueReturned = soundConfig == 0 ? 0 : 1;
+        return valueReturned == 0 ? false : true;
+    }
+
+    void applySoundConfig(bool enabled)
+    {
+        // Pausing the listener silences all audio globally, not just this scene's sources.
+        AudioListener.pause = !enabled;
+    }
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ScaleScreenCanvasController : MonoBehaviour
+{
+    public ScaleScreenCanvasController() { }
+
+    public virtual void Start()
+    {
+        SetScale();
+    }
+
+    /// <summary>
+    /// Scales the canvas by its height against 480 units, minus 0.15; e.g. a 960-high rect gives
+    /// 2.0 - 0.15 = 1.85.
+    /// </summary>
+    public virtual void SetScale()
+    {
+        float referenceH = 480;
+        float newHPrc;
+        newHPrc = default(float);
+
+        UnityEngine.UI.CanvasScaler myCs = (UnityEngine.UI.CanvasScaler)GetComponent(typeof(UnityEngine.UI.CanvasScaler));
+        RectTransform t = (RectTransform)GetComponent(typeof(RectTransform));
+
+        newHPrc = t.rect.height / referenceH;
+
+        myCs.scaleFactor = newHPrc - 0.15f;
+    }
+}
