@@ -3,6 +3,11 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
+/// <summary>
+/// Called when a fade reaches its end; PersistentSceneManager loads the next scene through it.
+/// </summary>
+public delegate void FadeEvent();
+
 [Serializable]
 public class EffectsController : MonoBehaviour
 {
