@@ -309,7 +309,10 @@ public class Player : MonoBehaviour
 
         // Failing to tap in time ends the game; the next FixedUpdate starts the GameOver fade.
         if (timeOnScreen <= 0)
+        {
             gameType = TYPE_GAME_END;
+            levelSceneManager.current_final_time = Time.time;
+        }
     }
 
 }

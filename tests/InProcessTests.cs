@@ -29,4 +29,16 @@ public class InProcessTests
 		Assert.Equal(2, Session.Score(screen));
 		Assert.Null(Session.Character(screen));
 	}
+
+	[Fact]
+	public void ARoundsPlayTimeIsItsLength()
+	{
+		Program.Start(false);
+		Program.Run("press Play");
+		Assert.Contains("== GameOver ==", Program.Run("wait 10"));
+		MainManager main = MainManager.GetInstance();
+		float time = main.GetLevelManager().getGameTime();
+		Assert.InRange(time, 4.2f, 4.4f);
+		Assert.Equal("0:04", main.GetFormatTime(time));
+	}
 }
