@@ -166,15 +166,12 @@ public class DBManager
 	}
 	
 	/// <summary>
-	/// iLevel is filled in only for a level already stored; otherwise it stays 0.
+	/// The entity carries its level, so that SetLevelEntity merges it with that level's entry.
 	/// </summary>
 	public virtual LevelEntity NewLevelEntity(int iLevel)
 	{
 		LevelEntity newLevel = new LevelEntity();
-		if (this.CheckLevelExists(iLevel))
-		{
-			newLevel.iLevel = iLevel;
-		}
+		newLevel.iLevel = iLevel;
 		return newLevel;
 	}
 	

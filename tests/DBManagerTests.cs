@@ -39,9 +39,11 @@ public class DBManagerTests
 	}
 
 	[Fact]
-	public void TheBestIsKeptAgainstALowerRunAndReplacedByAHigherOneAcrossReloads()
+	public void ALevelsBestIsItsOwnKeptAgainstALowerRunAndReplacedByAHigherOne()
 	{
-		SaveRun(Fresh(), 2, 40);
+		SaveRun(Fresh(), 0, 50);
+		SaveRun(Loaded(), 2, 40);
+		Assert.Equal(40, Loaded().GetDBLevelEntity(2).best_score);
 		SaveRun(Loaded(), 2, 30);
 		Assert.Equal(40, Loaded().GetDBLevelEntity(2).best_score);
 		SaveRun(Loaded(), 2, 55);
