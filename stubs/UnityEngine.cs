@@ -55,7 +55,8 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public Transform transform;
 		internal List<Component> components = new List<Component>();
-		bool destroyed, kept;
+		bool destroyed;
+		internal bool kept;
 
 		internal override bool Dead => destroyed;
 
@@ -121,8 +122,6 @@ namespace UnityEngine
 			foreach (var child in Children())
 				child.Keep();
 		}
-
-		internal bool Kept => kept;
 	}
 
 	public class Component : Object
@@ -257,7 +256,7 @@ namespace UnityEngine
 		{
 			string scene = pendingScene;
 			pendingScene = null;
-			foreach (var o in objects.Where(o => !o.Kept).ToList())
+			foreach (var o in objects.Where(o => !o.kept).ToList())
 				o.Destroy();
 			SceneManagement.SceneManager.sceneBuilder(scene);
 			foreach (var o in objects.ToList())
