@@ -26,8 +26,7 @@ public class EffectsController : MonoBehaviour
 	
 	/// <summary>
 	/// Runs repeatedly through InvokeRepeating and moves the overlay a step toward black each tick.
-	/// onEffectIn fires at most once per fade, inside alpha [0.98, 0.99), and repeating stops at
-	/// 0.99.
+	/// onEffectIn fires once per fade, when alpha first reaches 0.98, and repeating stops at 0.99.
 	/// </summary>
 	public virtual void FadeToBlack()
 	{
@@ -49,6 +48,8 @@ public class EffectsController : MonoBehaviour
 			}
 			else
 			{
+				if (!this.flagFadeEffectIn)
+					this.onEffectIn();
 				this.CancelInvoke("FadeToBlack");
 				this.fadeControlIn = false;
 				this.flagFadeEffectIn = false;
@@ -79,7 +80,7 @@ public class EffectsController : MonoBehaviour
 	
 	/// <summary>
 	/// name must be one of the fade method names; only "FadeToBlack" sizes and shows the overlay
-	/// first. Ticks every 0.01 s.
+	/// first and holds back FadeToTransp until it ends. Ticks every 0.01 s.
 	/// </summary>
 	public virtual void invokeFadeEffect(string name)
 	{
@@ -88,8 +89,8 @@ public class EffectsController : MonoBehaviour
 			FadeImg.uvRect = new Rect(0, 0, Screen.width, Screen.height);
 			FadeImg.SetNativeSize();
 			FadeImg.enabled = true;
+			this.fadeControlIn = true;
 		}
-		this.fadeControlIn = true;
 		this.InvokeRepeating(name, 0.01f, 0.01f);
 	}
 }

@@ -41,4 +41,27 @@ public class InProcessTests
 		Assert.InRange(time, 4.2f, 4.4f);
 		Assert.Equal("0:04", main.GetFormatTime(time));
 	}
+
+	[Fact]
+	public void TheFadeEndsAndLoadsTheSceneAtAnyFrameRate()
+	{
+		Program.Start(false);
+		Time.deltaTime = 0.05f;
+		try
+		{
+			Program.Run("press Records");
+			Assert.Contains("== RecordScene ==", Program.Run("wait 1"));
+		}
+		finally
+		{
+			Time.deltaTime = 0.02f;
+		}
+		var effects = GameObject.Find("MainObjectManager").GetComponent<EffectsController>();
+		effects.FadeImg.color = Color.black;
+		effects.FadeImg.enabled = effects.CanvasEffect.enabled = true;
+		effects.invokeFadeEffect("FadeToTransp");
+		Program.Run("wait 0.5");
+		Assert.False(effects.FadeImg.enabled);
+		Assert.False(effects.CanvasEffect.enabled);
+	}
 }
