@@ -3,8 +3,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-using Boo.Lang.Runtime;
-
 /// <summary>
 /// Holds the level being played; shared through MainManager, so it outlives scene loads.
 /// </summary>
@@ -40,9 +38,9 @@ public class LevelSceneManager
 
 	public virtual void ShowDebugLevelEntity(LevelEntity level)
 	{
-		UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("iLevel: ", level.iLevel), "\n"));
-		UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("strLevel: ", level.strLevel), "\n"));
-		UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("best_score: ", level.best_score), "\n")); 
+		UnityEngine.Debug.Log("iLevel: " + level.iLevel + "\n");
+		UnityEngine.Debug.Log("strLevel: " + level.strLevel + "\n");
+		UnityEngine.Debug.Log("best_score: " + level.best_score + "\n"); 
 	}
 
 	/// <summary>

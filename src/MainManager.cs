@@ -1,8 +1,5 @@
 using System;
 
-using Boo.Lang;
-using Boo.Lang.Runtime;
-
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
@@ -37,7 +34,7 @@ public class MainManager
 	private MainManager()
 	{
 		this.audioEnable= true;
-		if (!RuntimeServices.EqualityOperator(_instance, null))
+		if (_instance != null)
 		{
 			Debug.Log("Singleton class");
 		}
@@ -49,32 +46,20 @@ public class MainManager
 
 	public virtual LevelSceneManager GetLevelManager()
 	{
-		LevelSceneManager returnObject = null;
-		if (!RuntimeServices.EqualityOperator(this.levelSceneManager, null))
-		{
-			returnObject = this.levelSceneManager;
-		}
-		else
+		if (this.levelSceneManager == null)
 		{
 			this.levelSceneManager = new LevelSceneManager();
-			returnObject = this.levelSceneManager;
 		}
-		return returnObject;
+		return this.levelSceneManager;
 	}
 
 	public virtual DBManager GetDBManager()
 	{
-		DBManager returnObject2 = null;
-		if (!RuntimeServices.EqualityOperator(this.dbManager, null))
-		{
-			returnObject2 = this.dbManager;
-		}
-		else
+		if (this.dbManager == null)
 		{
 			this.dbManager = new DBManager();
-			returnObject2 = this.dbManager;
 		}
-		return returnObject2;
+		return this.dbManager;
 	}
 
 	/// <summary>

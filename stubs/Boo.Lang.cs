@@ -6,13 +6,3 @@ namespace Boo.Lang
 	{
 	}
 }
-
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		public static string op_Addition(string left, object right) => left + right;
-
-		public static bool EqualityOperator(object left, object right) => Equals(left, right);
-	}
-}
