@@ -17,8 +17,8 @@ public class EffectDestroyController : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		this.animator = (Animator)this.transform.GetComponent(typeof(Animator));
-		this.audioPlayer = (AudioSource)this.transform.GetComponent(typeof(AudioSource));
+		this.animator = this.transform.GetComponent<Animator>();
+		this.audioPlayer = this.transform.GetComponent<AudioSource>();
 		this.audioPlayer.Play(0uL);
 		this.animator.SetBool("exp_2", true);
 	}
@@ -46,7 +46,7 @@ public class EffectDestroyController : MonoBehaviour
 	{
 		if (collisor.gameObject.tag == "Player")
 		{
-			Player scriptPlayer = (Player)GameObject.FindGameObjectWithTag("PlayerMaster").GetComponent(typeof(Player));
+			Player scriptPlayer = GameObject.FindGameObjectWithTag("PlayerMaster").GetComponent<Player>();
 			scriptPlayer.executeTouchAction();
 		}
 	}

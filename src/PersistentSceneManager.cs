@@ -52,7 +52,7 @@ public class PersistentSceneManager : MonoBehaviour
 
     public virtual void Start()
     {
-        effectsController = (EffectsController)transform.GetComponent(typeof(EffectsController));
+        effectsController = transform.GetComponent<EffectsController>();
         audioSources = GameObject.Find("Audio").GetComponents<AudioSource>();
 
 
@@ -84,7 +84,7 @@ public class PersistentSceneManager : MonoBehaviour
         AudioSource sound;
 
         /* CONTROLE DE SOM E EFEITOS - INICIO ############################## */
-        sound = (AudioSource)audioSources[1];
+        sound = audioSources[1];
         sound.Play();
 
         // The scene switch is deferred to the fade-in callback so the screen is black before the

@@ -72,7 +72,7 @@ public class Player : MonoBehaviour
     {
         SetPlayerEnemy();
 
-        animator = (Animator)player.GetComponent(typeof(Animator));
+        animator = player.GetComponent<Animator>();
         managerObject = this.templateManager.GetMainObjectManager();
         this.levelSceneManager = this.managerObject.getMainManager().GetLevelManager();
 

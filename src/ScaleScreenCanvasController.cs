@@ -20,8 +20,8 @@ public class ScaleScreenCanvasController : MonoBehaviour
         float newHPrc;
         newHPrc = default(float);
 
-        UnityEngine.UI.CanvasScaler myCs = (UnityEngine.UI.CanvasScaler)GetComponent(typeof(UnityEngine.UI.CanvasScaler));
-        RectTransform t = (RectTransform)GetComponent(typeof(RectTransform));
+        UnityEngine.UI.CanvasScaler myCs = GetComponent<UnityEngine.UI.CanvasScaler>();
+        RectTransform t = GetComponent<RectTransform>();
 
         newHPrc = t.rect.height / referenceH;
 

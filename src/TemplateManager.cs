@@ -14,7 +14,7 @@ public class TemplateManager
     public virtual PersistentSceneManager GetMainObjectManager()
     {
         GameObject objectMain = GameObject.Find("MainObjectManager");
-        PersistentSceneManager objectManager = (PersistentSceneManager)objectMain.GetComponent(typeof(PersistentSceneManager));
+        PersistentSceneManager objectManager = objectMain.GetComponent<PersistentSceneManager>();
 
         return objectManager;
     }
@@ -22,7 +22,7 @@ public class TemplateManager
     public virtual MainManager GetCurrentManager()
     {
         GameObject objectMain = GameObject.Find("MainObjectManager");
-        PersistentSceneManager objectManager = (PersistentSceneManager)objectMain.GetComponent(typeof(PersistentSceneManager));
+        PersistentSceneManager objectManager = objectMain.GetComponent<PersistentSceneManager>();
 
         return objectManager.getMainManager();
     }

@@ -132,8 +132,6 @@ namespace UnityEngine
 
 		public Transform transform => gameObject.transform;
 
-		public Component GetComponent(Type type) => gameObject.GetComponent(type);
-
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 	}
 
