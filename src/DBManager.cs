@@ -91,7 +91,6 @@ public class DBManager
 	
 	private void SetDBLevelEntity(LevelEntity dbLevelEntity)
 	{
-		int level = dbLevelEntity.iLevel;
 		dataObjectUnicLevelJson["best_score"].AsInt = dbLevelEntity.best_score;
 	}
 	

@@ -19,7 +19,7 @@ public class EffectDestroyController : MonoBehaviour
 	{
 		this.animator = this.transform.GetComponent<Animator>();
 		this.audioPlayer = this.transform.GetComponent<AudioSource>();
-		this.audioPlayer.Play(0uL);
+		this.audioPlayer.Play();
 		this.animator.SetBool("exp_2", true);
 	}
 	

@@ -21,15 +21,12 @@ public class MainMenuManager : MonoBehaviour
 
     public virtual void Start()
     {
-        MainMenuManager menuFunc = this;
-
         mainManager = managerObject.getMainManager();
         // The stored preference is read on every menu load and overrides whatever audioEnable
         // held, so the persisted value always wins over the in-memory one.
-        bool soundConfig = menuFunc.getSoundConfig();
-        mainManager.audioEnable = soundConfig;
-        menuFunc.changeSoundConfigIcon(mainManager.audioEnable);
-        menuFunc.applySoundConfig(mainManager.audioEnable);
+        mainManager.audioEnable = getSoundConfig();
+        changeSoundConfigIcon(mainManager.audioEnable);
+        applySoundConfig(mainManager.audioEnable);
     }
 
 
@@ -69,15 +66,13 @@ public class MainMenuManager : MonoBehaviour
 
     public virtual void SoundConfig()
     {
-        MainMenuManager menuFunc = this;
-
         // Toggle order matters: flip the flag first, then icon, save and apply all read the new
         // value.
         mainManager.audioEnable = !mainManager.audioEnable;
 
-        menuFunc.changeSoundConfigIcon(mainManager.audioEnable);
-        menuFunc.saveSoundConfig(mainManager.audioEnable);
-        menuFunc.applySoundConfig(mainManager.audioEnable);
+        changeSoundConfigIcon(mainManager.audioEnable);
+        saveSoundConfig(mainManager.audioEnable);
+        applySoundConfig(mainManager.audioEnable);
     }
 
     /// <summary>
@@ -119,8 +114,7 @@ public class MainMenuManager : MonoBehaviour
         int soundConfig = PlayerPrefs.GetInt("SOUND_ENABLED", 1);
         Debug.Log(soundConfig);
 
-        int valueReturned = soundConfig == 0 ? 0 : 1;
-        return valueReturned == 0 ? false : true;
+        return soundConfig != 0;
     }
 
     void applySoundConfig(bool enabled)

@@ -59,12 +59,8 @@ public class PersistentSceneManager : MonoBehaviour
         // Half-extents of the orthographic view in world units; e.g. size 5 on a 1920x1080 screen
         // gives width 5*1920/1080 ≈ 8.89 and height 5.
         float cameraSize = GameObject.Find("MainCamera").GetComponent<Camera>().orthographicSize;
-        float SCREEN_WIDTH = (cameraSize * Screen.width / Screen.height);
-        float SCREEN_HEIGHT = cameraSize;
-
-
-        mainManager.SCREEN_WIDTH = SCREEN_WIDTH;
-        mainManager.SCREEN_HEIGHT = SCREEN_HEIGHT;
+        mainManager.SCREEN_WIDTH = cameraSize * Screen.width / Screen.height;
+        mainManager.SCREEN_HEIGHT = cameraSize;
     }
 
 
@@ -81,10 +77,8 @@ public class PersistentSceneManager : MonoBehaviour
     /// </summary>
     public virtual void LoadWithFade(string name)
     {
-        AudioSource sound;
-
         /* CONTROLE DE SOM E EFEITOS - INICIO ############################## */
-        sound = audioSources[1];
+        AudioSource sound = audioSources[1];
         sound.Play();
 
         // The scene switch is deferred to the fade-in callback so the screen is black before the

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-using System.Security.Cryptography;
-
 [System.Serializable]
 public class Player : MonoBehaviour
 {
@@ -90,14 +88,13 @@ public class Player : MonoBehaviour
     {
         player_enemy_selected = PlayerEnemyManager.GetPlayerEnemy();
 
-        int peSelected = player_enemy_selected;
         // Only the chosen character survives; any unknown selection falls back to the first,
         // keeping "player".
-        if (peSelected == PlayerEnemyManager.PLAYER_ENEMY_ONE)
+        if (player_enemy_selected == PlayerEnemyManager.PLAYER_ENEMY_ONE)
         {
             Destroy(GameObject.Find("player2"));
         }
-        else if (peSelected == PlayerEnemyManager.PLAYER_ENEMY_TWO)
+        else if (player_enemy_selected == PlayerEnemyManager.PLAYER_ENEMY_TWO)
         {
             Destroy(GameObject.Find("player"));
             player = GameObject.Find("player2").transform;
@@ -175,7 +172,7 @@ public class Player : MonoBehaviour
         }
         else
         {
-            aTouch = (Input.touchCount > 0) ? true : false;
+            aTouch = Input.touchCount > 0;
 
             /* PROCESSAMENTO DOS TOQUES NA TELA - INICIO */
             if (aTouch == true)
@@ -217,20 +214,19 @@ public class Player : MonoBehaviour
 
     public virtual void InvokePower()
     {
-        int power = power_selected;
-        if (power == PowerManager.POWER_EXPLOSION_ONE)
+        if (power_selected == PowerManager.POWER_EXPLOSION_ONE)
         {
             Instantiate(effectExplosionOneDest, transform.position, effectExplosionOneDest.transform.rotation);
         }
-        else if (power == PowerManager.POWER_SMOKE_ONE)
+        else if (power_selected == PowerManager.POWER_SMOKE_ONE)
         {
             Instantiate(effectSmokeOneDest, transform.position, effectSmokeOneDest.transform.rotation);
         }
-        else if (power == PowerManager.POWER_CUT_ONE)
+        else if (power_selected == PowerManager.POWER_CUT_ONE)
         {
             Instantiate(effectCutOneDest, transform.position, effectCutOneDest.transform.rotation);
         }
-        else if (power == PowerManager.POWER_CUT_TWO)
+        else if (power_selected == PowerManager.POWER_CUT_TWO)
         {
             Instantiate(effectCutTwoDest, transform.position, effectCutTwoDest.transform.rotation);
         }

@@ -17,13 +17,11 @@ public class ScaleScreenCanvasController : MonoBehaviour
     public virtual void SetScale()
     {
         float referenceH = 480;
-        float newHPrc;
-        newHPrc = default(float);
 
         UnityEngine.UI.CanvasScaler myCs = GetComponent<UnityEngine.UI.CanvasScaler>();
         RectTransform t = GetComponent<RectTransform>();
 
-        newHPrc = t.rect.height / referenceH;
+        float newHPrc = t.rect.height / referenceH;
 
         myCs.scaleFactor = newHPrc - 0.15f;
     }

@@ -392,8 +392,6 @@ namespace UnityEngine
 		public int playCount;
 
 		public void Play() => playCount++;
-
-		public void Play(ulong delay) => playCount++;
 	}
 
 	public static class AudioListener
