@@ -9,7 +9,7 @@ using UnityEngine;
 public class EffectDestroyController : MonoBehaviour
 {
 	
-	private float time_g = 0.5f;
+	private float time_effect = 0.5f;
 	
 	private Animator animator = null;
 	
@@ -25,10 +25,10 @@ public class EffectDestroyController : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		time_g -= Time.deltaTime;
-		if (time_g >= -0.5f)
+		time_effect -= Time.deltaTime;
+		if (time_effect >= -0.5f)
 		{
-			if (time_g >= 0)
+			if (time_effect >= 0)
 			{
 			}
 			else

@@ -81,19 +81,19 @@ public class MainMenuManager : MonoBehaviour
     /// </summary>
     void changeSoundConfigIcon(bool enabled)
     {
-        Sprite iconeAudioOn = null;
+        Sprite iconeAudio = null;
 
         if (enabled)
         {
-            iconeAudioOn = Resources.Load<Sprite>("Icone/icone_audio_on");
-            if (iconeAudioOn)
-                GameObject.Find("AudioControl").GetComponent<Image>().overrideSprite = iconeAudioOn;
+            iconeAudio = Resources.Load<Sprite>("Icone/icone_audio_on");
+            if (iconeAudio)
+                GameObject.Find("AudioControl").GetComponent<Image>().overrideSprite = iconeAudio;
         }
         else
         {
-            iconeAudioOn = Resources.Load<Sprite>("Icone/icone_audio_off");
-            if (iconeAudioOn)
-                GameObject.Find("AudioControl").GetComponent<Image>().overrideSprite = iconeAudioOn;
+            iconeAudio = Resources.Load<Sprite>("Icone/icone_audio_off");
+            if (iconeAudio)
+                GameObject.Find("AudioControl").GetComponent<Image>().overrideSprite = iconeAudio;
         }
     }
 

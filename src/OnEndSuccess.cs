@@ -29,12 +29,12 @@ public class OnEndSuccess : MonoBehaviour
 		this.managerObject = templateManager.GetMainObjectManager();
 		this.levelSceneManager = managerObject.getMainManager().GetLevelManager();
 		this.dbManager = managerObject.getMainManager().GetDBManager();
-		LevelEntity previousEntity = this.dbManager.GetDBLevelEntity(this.levelSceneManager.iCurrentLevel);
-		int current_db_score = previousEntity.best_score;
+		LevelEntity dbLevelEntity = this.dbManager.GetDBLevelEntity(this.levelSceneManager.iCurrentLevel);
+		int current_db_score = dbLevelEntity.best_score;
 		this.levelSceneManager.EndLevelSuccess(this.managerObject);
 		this.dbManager.WorkWithLevel();
-		previousEntity = this.dbManager.GetDBLevelEntity(this.levelSceneManager.iCurrentLevel);
-		this.setDataView(this.levelSceneManager.levelEntity, previousEntity, current_db_score);
+		dbLevelEntity = this.dbManager.GetDBLevelEntity(this.levelSceneManager.iCurrentLevel);
+		this.setDataView(this.levelSceneManager.levelEntity, dbLevelEntity, current_db_score);
 	}
 	
 	public virtual void Update()

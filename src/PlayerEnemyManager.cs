@@ -16,9 +16,9 @@ public class PlayerEnemyManager
 	/// <summary>
 	/// Stored as a raw int in PlayerPrefs; any value is accepted.
 	/// </summary>
-	public static void SavePlayerEnemy(int player)
+	public static void SavePlayerEnemy(int playerEnemy)
 	{
-		PlayerPrefs.SetInt(PlayerEnemyManager.DB_MANAGER_PLAYER_NAME, player);
+		PlayerPrefs.SetInt(PlayerEnemyManager.DB_MANAGER_PLAYER_NAME, playerEnemy);
 	}
 	
 	/// <summary>

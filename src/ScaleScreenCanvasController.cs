@@ -18,11 +18,11 @@ public class ScaleScreenCanvasController : MonoBehaviour
     {
         float referenceH = 480;
 
-        UnityEngine.UI.CanvasScaler myCs = GetComponent<UnityEngine.UI.CanvasScaler>();
-        RectTransform t = GetComponent<RectTransform>();
+        UnityEngine.UI.CanvasScaler canvasScaler = GetComponent<UnityEngine.UI.CanvasScaler>();
+        RectTransform rectTransform = GetComponent<RectTransform>();
 
-        float newHPrc = t.rect.height / referenceH;
+        float heightScale = rectTransform.rect.height / referenceH;
 
-        myCs.scaleFactor = newHPrc - 0.15f;
+        canvasScaler.scaleFactor = heightScale - 0.15f;
     }
 }

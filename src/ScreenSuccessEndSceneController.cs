@@ -31,14 +31,14 @@ public class ScreenSuccessEndSceneController : MonoBehaviour
     /// </summary>
     public virtual void GoToHome()
     {
-        PersistentSceneManager mainManager = templateManager.GetMainObjectManager();
-        mainManager.LoadWithFade("MainMenu");
+        PersistentSceneManager manager = templateManager.GetMainObjectManager();
+        manager.LoadWithFade("MainMenu");
     }
 
     public virtual void Play()
     {
-        PersistentSceneManager mainManager = templateManager.GetMainObjectManager();
-        mainManager.LoadWithFade("Level1");
+        PersistentSceneManager manager = templateManager.GetMainObjectManager();
+        manager.LoadWithFade("Level1");
     }
 
     public virtual void Main()
