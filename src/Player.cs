@@ -33,7 +33,7 @@ public class Player : MonoBehaviour
     private float decreaseTimeOut = 0.1f;
     private float decreaseTimeOn = 0.05f;
 
-    private int gameType = 1;
+    private int gameType = TYPE_GAME_ON;
     [System.NonSerialized]
     private static float SCREEN_WIDTH;
     [System.NonSerialized]
